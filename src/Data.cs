@@ -130,7 +130,7 @@ public static class Data
                 if (GetRoboter().GetSpezial(i) != null && GetRoboter().GetSpezial(i).Typ == SpezialTyp.Munition)
                 {
                     SpezMunition spezial = (SpezMunition)GetRoboter().GetSpezial(i);
-                    if (neu.Typ == WaffenTyp.Kleinwaffe)
+                    if (neu.Typ == WaffenTyp.KleinWaffe)
                     {
                         roboter.WaffenSlots[slot].waffe.SetExtraMunition(spezial.KleinWaffenFaktor);
                     }
@@ -387,7 +387,7 @@ public static class Data
     //Spielstand laden
     public static void Load()
     {
-        if (!System.IO.File.Exists("Save\\" + SaveName))
+        if (!System.IO.File.Exists(System.IO.Path.Combine("Save", SaveName)))  // Mono maps "Save\\" for reading and writing, not for Exists
             return;
  
         CurrentMissions = new List<Mission>();

@@ -20,7 +20,7 @@ public abstract class Spezial
     /// </summary>
     public int GetTypId()
     {
-        if (Typ == SpezialTyp.None)
+        if (Typ == SpezialTyp.Reparatur)
         {
             return 0;
         }
