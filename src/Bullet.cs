@@ -73,7 +73,7 @@ public class Bullet : MonoBehaviour
                 }
             } else{
                 // Enemy fire does nothing to units on its own side.
-                if (enemyFire && script.isEnemy != isEnemy)
+                if (enemyFire && script.isEnemy == isEnemy)
                     return;
 
                 if (!script.roboter.GetSchaden(waffe))
