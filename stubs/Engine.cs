@@ -11,7 +11,7 @@ namespace UnityEngine
     public static class Input
     {
         /// <summary>The mouse in screen pixels, set by the host.</summary>
-        public static Vector3 mousePosition;
+        public static Vector3 mousePosition { get; internal set; }
         internal static HashSet<string> pressed = new HashSet<string>();
 
         public static bool GetButtonDown(string buttonName) { return pressed.Contains(buttonName); }
@@ -71,9 +71,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public float clipLength = 1;
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { length = clipLength }; }
+        /// <summary>A blank animation lasts one second.</summary>
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { length = 1 }; }
     }
 
     public class Sprite : Object { }

@@ -38,7 +38,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         /// <summary>The scene asked for last; the host loads it at the end of the frame.</summary>
-        public static string requested;
+        internal static string requested;
 
         public static void LoadScene(string sceneName) { requested = sceneName; }
     }
