@@ -78,7 +78,7 @@ public class Game
             .Where(s => s.enabled && s.started == started).ToList();
     }
 
-    static void Call(MonoBehaviour script, string method, params object[] args)
+    static void Call(MonoBehaviour script, string method)
     {
         if (!script) return;
         var key = Tuple.Create(script.GetType(), method);
@@ -87,7 +87,7 @@ public class Game
             methods[key] = m = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         try
         {
-            if (m != null) m.Invoke(script, args);
+            if (m != null) m.Invoke(script, null);
         }
         catch (TargetInvocationException e)
         {
