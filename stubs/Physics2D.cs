@@ -76,12 +76,13 @@ namespace UnityEngine
             foreach (Rigidbody2D body in World.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<Rigidbody2D>()).ToList())
                 body.transform.position = body.transform.position + (Vector3)body.velocity * step;
             List<BoxCollider2D> all = Colliders();
+            var bodies = new HashSet<BoxCollider2D>(all.Where(c => c.GetComponent<Rigidbody2D>() != null));
             var now = new HashSet<Tuple<BoxCollider2D, BoxCollider2D>>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     BoxCollider2D a = all[i], b = all[j];
-                    if (a.gameObject == b.gameObject || (a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null) || !a.Overlaps(b)) continue;
+                    if (a.gameObject == b.gameObject || (!bodies.Contains(a) && !bodies.Contains(b)) || !a.Overlaps(b)) continue;
                     var pair = Tuple.Create(a, b);
                     now.Add(pair);
                     if (touching.Contains(pair)) continue;
