@@ -165,7 +165,11 @@ static class Scenes
         var assets = Resources.assets;
         assets.Clear();
         foreach (string sound in new[] { "Musik1", "Musik2", "Explosion1", "Success" }.Concat(Weapons().Select(w => w.Sound)))
-            assets["Sound/" + sound] = Asset(Obj(sound).AddComponent<AudioSource>().gameObject);
+        {
+            AudioSource source = Obj(sound).AddComponent<AudioSource>();
+            source.clip = new AudioClip();
+            assets["Sound/" + sound] = Asset(source.gameObject);
+        }
         foreach (string effect in new[] { "ImpactEffect1", "ImpactEffect2", "ZerstEffekt" })
             assets["Effekte/" + effect] = Asset(Obj(effect).AddComponent<Animator>().gameObject);
         foreach (string image in Weapons().Select(w => w.Image))

@@ -92,7 +92,7 @@ public class Bullet : MonoBehaviour
                     }
                     GameObject sound = Instantiate((GameObject)Resources.Load("Sound/Explosion1"), gameObject.transform.position, gameObject.transform.rotation);
                     sound.GetComponent<AudioSource>().Play();
-                    Destroy(sound, sound.GetComponent<AudioSource>().time + 1);
+                    Destroy(sound, sound.GetComponent<AudioSource>().clip.length + 1);
 
                     script.Die();
                     

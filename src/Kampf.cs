@@ -252,6 +252,7 @@ public class Kampf : MonoBehaviour
                     // The extra rotation turns the 3D LookRotation result into a facing usable in
                     // the 2D top-down view.
                     goHeli.transform.rotation = quat * Quaternion.Euler(0, 90, -90);
+                    break;
                 }
             }
         }

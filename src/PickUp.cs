@@ -28,9 +28,8 @@ public class PickUp : MonoBehaviour
             Destroy(gameObject);
             GameObject Sound = (GameObject)Instantiate(Resources.Load("Sound/Success"), gameObject.transform.position, gameObject.transform.rotation);
             Sound.GetComponent<AudioSource>().Play();
-            // AudioSource.time is the playback position, which is near zero right after Play, so
-            // the sound object lives for about one second.
-            Destroy(Sound, Sound.GetComponent<AudioSource>().time + 1);
+            // The sound object lives one second longer than its clip.
+            Destroy(Sound, Sound.GetComponent<AudioSource>().clip.length + 1);
             if(Batterie)
             {
                 Data.GetRoboter().batterie.SetEnergie(Data.GetRoboter().batterie.MaxEnergie);

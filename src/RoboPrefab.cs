@@ -212,7 +212,7 @@ public class RoboPrefab : MonoBehaviour
             {
                 GameObject Sound = (GameObject)Instantiate(Resources.Load("Sound/" + (waffe.Sound)), gameObject.transform.position, gameObject.transform.rotation);
                 Sound.GetComponent<AudioSource>().Play();
-                Destroy(Sound, Sound.GetComponent<AudioSource>().time + 1);
+                Destroy(Sound, Sound.GetComponent<AudioSource>().clip.length + 1);
             }            
             // Slot 0 fires from firePoint, and any other slot fires from firePoint2.
             Transform fire = (waffeId==0)?firePoint:firePoint2;

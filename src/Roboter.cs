@@ -239,8 +239,11 @@ public class Roboter
             return false;
         }
 
-        // Unlike Shot there is no null check on the weapon here.
         Waffe waffe = WaffenSlots[waffenNr].waffe;
+        if (waffe == null)
+        {
+            return false;
+        }
 
         if (batterie.Energie < waffe.EnergieVerbrauch)
         {
@@ -341,10 +344,10 @@ public class Roboter
                     SpezReparatur rep = (SpezReparatur) SpezialSlots[i].spezial;
                     if (rep.Menge > 0)
                     {
-                        // Can take Menge below zero and Hp above the type maximum, because neither
-                        // is clamped to the step size.
-                        rep.Menge -= rep.Reparatur;
-                        Hp += rep.Reparatur;
+                        // A step repairs no more than the stock left and the Hp missing.
+                        int reparatur = System.Math.Min(System.Math.Min(rep.Reparatur, rep.Menge), Typ.Hp - Hp);
+                        rep.Menge -= reparatur;
+                        Hp += reparatur;
                     }
                 }
             }

@@ -56,9 +56,14 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return Load(path) as T; }
     }
 
+    public class AudioClip : Object
+    {
+        public float length;
+    }
+
     public class AudioSource : Behaviour
     {
-        public float time;
+        public AudioClip clip;
         public bool isPlaying;
 
         public void Play() { isPlaying = true; }

@@ -79,6 +79,7 @@ public class RobotTests : GameState
         robo.WaffenSlots[0].waffe.Munition = 0;
         Refused(robo, 0, "Keine Munition");
         Assert.Null(robo.Shot(3));
+        Assert.False(new Roboter(RoboterTyp.Get(0)).WaffeReady(0));
     }
 
     [Fact]
