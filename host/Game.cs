@@ -73,9 +73,7 @@ public class Game
 
     static List<MonoBehaviour> Scripts(bool started)
     {
-        return World.objects.Where(go => go && go.activeInHierarchy)
-            .SelectMany(go => go.components.OfType<MonoBehaviour>())
-            .Where(s => s.enabled && s.started == started).ToList();
+        return World.Active<MonoBehaviour>().Where(s => s.enabled && s.started == started).ToList();
     }
 
     static void Call(MonoBehaviour script, string method)
@@ -121,7 +119,7 @@ public class Game
                 return Frames(1);
             case "type":
                 string[] parts = arg.Split(new[] { ' ' }, 2);
-                TMP_InputField field = Active<TMP_InputField>().FirstOrDefault(f => f.name == parts[0]);
+                TMP_InputField field = World.Active<TMP_InputField>().FirstOrDefault(f => f.name == parts[0]);
                 if (field == null) return "no input " + parts[0];
                 field.text = parts.Length > 1 ? parts[1] : "";
                 return "";
@@ -154,16 +152,11 @@ public class Game
         return Scene != scene ? "scene " + Scene : "";
     }
 
-    static IEnumerable<T> Active<T>() where T : Component
-    {
-        return World.objects.Where(go => go && go.activeInHierarchy).SelectMany(go => go.components.OfType<T>());
-    }
-
     /// <summary>The active button of that object name, or whose text reads so.</summary>
     static Button Button(string nameOrLabel)
     {
-        return Active<Button>().FirstOrDefault(b => b.name == nameOrLabel)
-            ?? Active<Button>().FirstOrDefault(b => b.gameObject.GetComponentInChildren<TMP_Text>()?.text == nameOrLabel);
+        return World.Active<Button>().FirstOrDefault(b => b.name == nameOrLabel)
+            ?? World.Active<Button>().FirstOrDefault(b => b.gameObject.GetComponentInChildren<TMP_Text>()?.text == nameOrLabel);
     }
 
     /// <summary>The scene's name, its active objects with their positions, texts, inputs, sounds and colours.</summary>

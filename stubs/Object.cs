@@ -27,6 +27,12 @@ namespace UnityEngine
             destroys.Clear();
         }
 
+        /// <summary>The components of that type on the scene's active objects.</summary>
+        internal static IEnumerable<T> Active<T>() where T : Component
+        {
+            return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>());
+        }
+
         /// <summary>Carries out the destroys whose time has come.</summary>
         internal static void DestroyDue()
         {

@@ -59,7 +59,7 @@ namespace UnityEngine
 
         static List<BoxCollider2D> Colliders()
         {
-            return World.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
+            return World.Active<BoxCollider2D>().Where(c => c.enabled).ToList();
         }
 
         /// <summary>The colliders of scene objects that overlap the area between the two corners.</summary>
@@ -73,7 +73,7 @@ namespace UnityEngine
         /// touch: OnTriggerEnter2D where one is a trigger, else OnCollisionEnter2D.</summary>
         public static bool Simulate(float step)
         {
-            foreach (Rigidbody2D body in World.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<Rigidbody2D>()).ToList())
+            foreach (Rigidbody2D body in World.Active<Rigidbody2D>().ToList())
                 body.transform.position = body.transform.position + (Vector3)body.velocity * step;
             List<BoxCollider2D> all = Colliders();
             var bodies = new HashSet<BoxCollider2D>(all.Where(c => c.GetComponent<Rigidbody2D>() != null));
