@@ -19,13 +19,13 @@ public class Bullet : MonoBehaviour
             }
             else
             {
-                float posX = base.gameObject.transform.position.x;
-                float posY = base.gameObject.transform.position.y;
+                float posX = gameObject.transform.position.x;
+                float posY = gameObject.transform.position.y;
                 // The area side is Aoe / 10 in world units, using integer division, so an Aoe
                 // below 10 gives a zero-size area around the impact.
                 int aoe = waffe.Aoe / 10;
-                Vector3 topLeft = new Vector3(posX+aoe, posY+aoe, 0);
-                Vector3 bottomRight = new Vector3(posX-aoe, posY-aoe, 0);
+                Vector3 topRight = new Vector3(posX+aoe, posY+aoe, 0);
+                Vector3 bottomLeft = new Vector3(posX-aoe, posY-aoe, 0);
                 if (waffe.SchadenSchild > 0)
                 {
                     GameObject impactEffect1 = Instantiate((GameObject)Resources.Load("Effekte/ImpactEffect1"), gameObject.transform.position, gameObject.transform.rotation);
@@ -36,7 +36,7 @@ public class Bullet : MonoBehaviour
                     GameObject impactEffect2 = Instantiate((GameObject)Resources.Load("Effekte/ImpactEffect2"), gameObject.transform.position, gameObject.transform.rotation);
                     Destroy(impactEffect2, impactEffect2.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length);
                 }
-                Collider2D[] colliders = Physics2D.OverlapAreaAll(topLeft,bottomRight);
+                Collider2D[] colliders = Physics2D.OverlapAreaAll(topRight,bottomLeft);
                 foreach(Collider2D col in colliders)
                 {
                     // The shooter is also excluded from the area damage.

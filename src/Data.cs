@@ -275,51 +275,51 @@ public static class Data
     //Spiel speichern
     public static void Save()
     {
-        string load = "";
-        load += Titan.ToString() + "\n";
-        load += Thorium.ToString() + "\n";
-        load += Kristalien.ToString() + "\n";
-        load += Tauram.ToString() + "\n";
-        load += ActivRobot.ToString() + "\n";
-        load += Games.ToString() + "\n";
-        load += GamesWon.ToString() + "\n";
-        load += GamesWonSinsProm.ToString() + "\n";
-        load += Rang.ToString() + "\n";
+        string save = "";
+        save += Titan.ToString() + "\n";
+        save += Thorium.ToString() + "\n";
+        save += Kristalien.ToString() + "\n";
+        save += Tauram.ToString() + "\n";
+        save += ActivRobot.ToString() + "\n";
+        save += Games.ToString() + "\n";
+        save += GamesWon.ToString() + "\n";
+        save += GamesWonSinsProm.ToString() + "\n";
+        save += Rang.ToString() + "\n";
 
-        load += SaveBoolList(RoboterGekauft) + "\n";
+        save += SaveBoolList(RoboterGekauft) + "\n";
 
         // Each robot writes exactly 11 lines: four components, three weapons and four special
         // slots.
-        load += "ROBO\n";
+        save += "ROBO\n";
         for (int i = 0; i < RoboterList.Count; i++){
-            load += RoboterList[i].generator.Id.ToString() + "\n";
-            load += RoboterList[i].panzerung.Id.ToString() + "\n";
-            load += RoboterList[i].schild.Id.ToString() + "\n";
-            load += RoboterList[i].batterie.Id.ToString() + "\n";
-            load += RoboterList[i].WaffenSlots[0].waffe.Id.ToString() + "\n";
-            load += RoboterList[i].WaffenSlots[1].waffe.Id.ToString() + "\n";
-            load += RoboterList[i].WaffenSlots[2].waffe.Id.ToString() + "\n";
-            load += GetSaveSpezial(i, 0);
-            load += GetSaveSpezial(i, 1);
-            load += GetSaveSpezial(i, 2);
-            load += GetSaveSpezial(i, 3);
+            save += RoboterList[i].generator.Id.ToString() + "\n";
+            save += RoboterList[i].panzerung.Id.ToString() + "\n";
+            save += RoboterList[i].schild.Id.ToString() + "\n";
+            save += RoboterList[i].batterie.Id.ToString() + "\n";
+            save += RoboterList[i].WaffenSlots[0].waffe.Id.ToString() + "\n";
+            save += RoboterList[i].WaffenSlots[1].waffe.Id.ToString() + "\n";
+            save += RoboterList[i].WaffenSlots[2].waffe.Id.ToString() + "\n";
+            save += GetSaveSpezial(i, 0);
+            save += GetSaveSpezial(i, 1);
+            save += GetSaveSpezial(i, 2);
+            save += GetSaveSpezial(i, 3);
         }
 
-        load += "MISSION\n";
+        save += "MISSION\n";
         for (int i = 0; i < CurrentMissions.Count; i++){
-            load += CurrentMissions[i].Id.ToString() + ";";
-            load += CurrentMissions[i].Difficult.ToString() + ";";
-            load += CurrentMissions[i].BTitan.ToString() + ";";
-            load += CurrentMissions[i].BThorium.ToString() + ";";
-            load += CurrentMissions[i].BKristalien.ToString() + ";";
-            load += CurrentMissions[i].BTauram.ToString() + "\n";
+            save += CurrentMissions[i].Id.ToString() + ";";
+            save += CurrentMissions[i].Difficult.ToString() + ";";
+            save += CurrentMissions[i].BTitan.ToString() + ";";
+            save += CurrentMissions[i].BThorium.ToString() + ";";
+            save += CurrentMissions[i].BKristalien.ToString() + ";";
+            save += CurrentMissions[i].BTauram.ToString() + "\n";
         }
 
         if (!System.IO.Directory.Exists("Save")){
             System.IO.Directory.CreateDirectory("Save");
         }
 
-        System.IO.File.WriteAllText("Save\\" + SaveName, load);
+        System.IO.File.WriteAllText("Save\\" + SaveName, save);
     }
 
     //hilfs funktion zum schreiben vom Spezial

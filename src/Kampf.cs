@@ -130,24 +130,24 @@ public class Kampf : MonoBehaviour
             // afterwards so one click builds only once.
             if (Data.aktivBauplatz && Data.bauPrefab != null)//Wenn der Bauplatz und der Bauplan vorhanden sind wird das Gebäude aus dem Bauplan erstellt und der Preis abgezogen
             {
-                string temp = "Prefab/EigeneGeb";
+                string prefabPfad = "Prefab/EigeneGeb";
                 // The building type is read from the instantiated blueprint name, which Unity
                 // suffixes with "(Clone)"; renaming a blueprint prefab silently makes it fall
                 // through to the factory branch.
                 if (Data.bauPrefab.name == "TurmBau(Clone)")
                 {
                     Data.Gold -= 15;
-                    temp = "Prefab/Turm7";
+                    prefabPfad = "Prefab/Turm7";
                 }
                 else if (Data.bauPrefab.name == "HeliPortBau(Clone)")
                 {
                     Data.Gold -= 200;
-                    temp = "Prefab/HeliPort";
+                    prefabPfad = "Prefab/HeliPort";
                 }
                 else if (Data.bauPrefab.name == "BunkerBau(Clone)")
                 {
                     Data.Gold -= 20;
-                    temp = "Prefab/Bunker";
+                    prefabPfad = "Prefab/Bunker";
                 }
                 else
                 {                  
@@ -155,7 +155,7 @@ public class Kampf : MonoBehaviour
                     Data.Gold -= 10;
                 }
                 // Buildung erstellen Prefab übergeben
-                GameObject go = (GameObject)Instantiate(Resources.Load(temp));
+                GameObject go = (GameObject)Instantiate(Resources.Load(prefabPfad));
                 // Position setzen
                 go.transform.position = Data.aktivBauplatz.transform.position;
                 // Building List
@@ -246,9 +246,9 @@ public class Kampf : MonoBehaviour
                     heliPrefab.isActive = true;
                     // The helicopter flies toward the same cell as one of the enemy wave spawn
                     // points in MissionGenerate.
-                    Vector3Int vec = new Vector3Int(1075, 463, 0);//Richtug und Position vom Heliport
-                    heliPrefab.moveDir = ((Vector3)vec - goHeli.transform.position).normalized;
-                    Quaternion quat = Quaternion.LookRotation(goHeli.transform.position - vec, new Vector3(0, 1, 0));
+                    Vector3Int ziel = new Vector3Int(1075, 463, 0);//Ziel des Helis
+                    heliPrefab.moveDir = (ziel - goHeli.transform.position).normalized;
+                    Quaternion quat = Quaternion.LookRotation(goHeli.transform.position - ziel, Vector3.up);
                     // The extra rotation turns the 3D LookRotation result into a facing usable in
                     // the 2D top-down view.
                     goHeli.transform.rotation = quat * Quaternion.Euler(0, 90, -90);

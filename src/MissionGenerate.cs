@@ -54,7 +54,7 @@ public class MissionGenerate : MonoBehaviour
         halb = blockSize / 2;
         grassLevel = Data.RAND.Next(4 + Data.Rang, 7 + Data.Rang) * 5;
         MissionData.EnemyCount = 0;
-        offset = new Vector2Int(0, 0);
+        offset = Vector2Int.zero;
         mapMatrix = new int[blockSize, blockSize];
         MissionData.Wave = 1;
 
@@ -124,9 +124,9 @@ public class MissionGenerate : MonoBehaviour
 
     private void CreateEnemy2(Vector3Int pos, GameObject goEnemy, bool isActive = false)//Erstellen des zweiten Gegners
     {
-        GameObject chest = Instantiate(goEnemy);
-        chest.transform.localPosition = pos;
-        chest.GetComponent<RoboPrefab>().isActive = isActive;
+        GameObject go = Instantiate(goEnemy);
+        go.transform.localPosition = pos;
+        go.GetComponent<RoboPrefab>().isActive = isActive;
         MissionData.EnemyCount++;
     }
 

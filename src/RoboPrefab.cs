@@ -75,9 +75,9 @@ public class RoboPrefab : MonoBehaviour
             float y = firePoint.position.y;
             // Scans a square centred on firePoint. With range 10, it spans x − 10 to x + 10 and y
             // − 10 to y + 10, which is 20 × 20 world units.
-            Vector3 pos1 = new Vector3(x + range, y + range, 0);
-            Vector3 pos2 = new Vector3(x - range, y - range, 0);
-            Collider2D[] collider = Physics2D.OverlapAreaAll(pos1, pos2);
+            Vector3 topRight = new Vector3(x + range, y + range, 0);
+            Vector3 bottomLeft = new Vector3(x - range, y - range, 0);
+            Collider2D[] collider = Physics2D.OverlapAreaAll(topRight, bottomLeft);
             Transform trans = null;
             // When several opponents overlap, the last one in the Physics2D result becomes the
             // target. This is not necessarily the nearest. The robot's own colliders share its
@@ -108,34 +108,34 @@ public class RoboPrefab : MonoBehaviour
                     if (goTurn != null)
                     {
                         Transform goTrans = goTurn.GetComponent<Transform>();
-                        Quaternion quan = Quaternion.LookRotation(goTrans.position - trans.position, new Vector3(0, 1, 0));
+                        Quaternion quat = Quaternion.LookRotation(goTrans.position - trans.position, Vector3.up);
                         // The extra Euler rotation maps the 3D look rotation onto the 2D plane for
                         // goTurn. Changing either factor changes which sprite axis points at the
                         // target.
-                        goTrans.rotation = quan * Quaternion.Euler(0, 90, -90);
+                        goTrans.rotation = quat * Quaternion.Euler(0, 90, -90);
                     }
                     else
                     {
                         Rigidbody2D body = goMove.GetComponent<Rigidbody2D>();
-                        Vector2 vector2 = trans.position - goMove.transform.position;
+                        Vector2 lookDir = trans.position - goMove.transform.position;
                         // Atan2 measures from the +x axis, and subtracting 90 makes the body's +y
                         // axis face the target. A target straight above gives 90 − 90 = 0°. Shots
                         // leave along fire.up, so this offset has to match the sprites.
-                        float ang = Mathf.Atan2(vector2.y, vector2.x) * Mathf.Rad2Deg - 90;
+                        float ang = Mathf.Atan2(lookDir.y, lookDir.x) * Mathf.Rad2Deg - 90;
                         body.rotation = ang;
                     }
                 }
                 else
                 {
                     Rigidbody2D body = goMove.GetComponent<Rigidbody2D>();
-                    Vector2 vector2 = trans.position - goMove.transform.position;
-                    float ang = Mathf.Atan2(vector2.y, vector2.x) * Mathf.Rad2Deg - 90;
+                    Vector2 lookDir = trans.position - goMove.transform.position;
+                    float ang = Mathf.Atan2(lookDir.y, lookDir.x) * Mathf.Rad2Deg - 90;
                     body.rotation = ang;
                     if (goTurn != null)
                     {
                         Transform goTrans = goTurn.GetComponent<Transform>();
-                        Quaternion quan = Quaternion.LookRotation(goTrans.position - trans.position, new Vector3(0, 1, 0));
-                        goTrans.rotation = quan * Quaternion.Euler(0, 90, -90);
+                        Quaternion quat = Quaternion.LookRotation(goTrans.position - trans.position, Vector3.up);
+                        goTrans.rotation = quat * Quaternion.Euler(0, 90, -90);
                     }
                 }
                 if (move)

@@ -277,17 +277,14 @@ public class Roboter
 
         if (schild != null)
         {
-            int schaden2 = waffe.SchadenSchild;
+            schild.Treffer(waffe.SchadenSchild);
 
-            schild.Treffer(schaden2);
-            int schaden3 = waffe.SchadenBeides;
-
-            // Whatever the shield does not absorb from the shared damage flows on as schaden3.
-            schaden3 = schild.Treffer(schaden3);
+            // Whatever the shield does not absorb from the shared damage flows on as restBeides.
+            int restBeides = schild.Treffer(waffe.SchadenBeides);
 
             if (schild.Staerke < 50)
             {
-                schaden = waffe.SchadenPanzer + schaden3;
+                schaden = waffe.SchadenPanzer + restBeides;
             }
         }
         else
@@ -364,9 +361,9 @@ public class Roboter
             // Schild evtl regenerieren mit upkeep
             if (schild != null)
             {
-                int bt = schild.RegSchild(batterie.Energie);
+                int verbrauch = schild.RegSchild(batterie.Energie);
                 // RegSchild returns the energy it used, which is taken back off the battery.
-                batterie.SetEnergie(bt * -1);
+                batterie.SetEnergie(verbrauch * -1);
             }
         }
     }

@@ -102,8 +102,6 @@ public static class UI
         if (id == -1)
             return "";
 
-        Data.GetRoboter().GetSpezial(pos);
-
         if (typ == SpezialTyp.Batterie)
             return GetSpezBatterieInfo(id);
         else if (typ == SpezialTyp.Munition)

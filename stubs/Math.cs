@@ -65,6 +65,8 @@ namespace UnityEngine
         public int x, y;
 
         public Vector2Int(int x, int y) { this.x = x; this.y = y; }
+
+        public static Vector2Int zero { get { return new Vector2Int(0, 0); } }
     }
 
     public struct Quaternion
