@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Enable Komponent add in roboter
+/// Battery catalogue; a fitted battery holds the robot's energy up to MaxEnergie.
 /// </summary>
 public class Batterie : Komponente
 {

@@ -81,7 +81,7 @@ public class Menu : MonoBehaviour
     }
 
     /// <summary>
-    /// Return load Save
+    /// Lists the saves as buttons on the load panel
     /// </summary>
     void LoadSaves()
     {

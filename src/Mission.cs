@@ -7,8 +7,9 @@ using UnityEngine;
 /// </summary>
 public class Mission
 {
-    /// <summary>			/// Liste der möglichen Missionen (Init/Constructor)
-    												/// </summary>
+    /// <summary>
+    /// Liste der möglichen Missionen (Init/Constructor)
+    /// </summary>
     private static List<Mission> Liste;
 
     public int Id { get; }
@@ -22,7 +23,7 @@ public class Mission
     public int BTauram { get; } 
     public string Description { get; } //Beschreibung der Mission
 
-    //Errstelle neue Mission f
+    //Erstelle neue Mission
     public Mission(int id, string name, int difficult, bool boss, bool promote, int bTitan, int bThorium, int bKristalien,
         int bTauram, string description)
     {
